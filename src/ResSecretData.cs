@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+
+public class ResSecretData
+{
+    private static SymmetricAlgorithm mCSP;
+    public const string CIV = "<DES_IV_BASE64>";
+    public const string CKEY = "<DES_KEY_BASE64>";
+    public const byte key = 0x3a;
+
+    public static string EncryptString(string Value)
+    {
+        mCSP = new DESCryptoServiceProvider();
+        ICryptoTransform transform = mCSP.CreateEncryptor(Convert.FromBase64String(CKEY), Convert.FromBase64String(CIV));
+        byte[] bytes = Encoding.UTF8.GetBytes(Value);
+        MemoryStream stream = new MemoryStream();
+        CryptoStream stream2 = new CryptoStream(stream, transform, CryptoStreamMode.Write);
+        stream2.Write(bytes, 0, bytes.Length);
+        stream2.FlushFinalBlock();
+        stream2.Close();
+        return Convert.ToBase64String(stream.ToArray());
+    }
+
+    public static void Encypt(ref byte[] targetData)
+    {
+        int length = targetData.Length;
+        for (int i = 0; i < length; i++)
+        {
+            targetData[i] = (byte) (targetData[i] ^ 0x3a);
+        }
+    }
+
+    public static string DecryptString(string Value)
+    {
+        mCSP = new DESCryptoServiceProvider();
+        ICryptoTransform transform = mCSP.CreateDecryptor(Convert.FromBase64String(CKEY), Convert.FromBase64String(CIV));
+        byte[] buffer = Convert.FromBase64String(Value);
+        MemoryStream stream = new MemoryStream();
+        CryptoStream stream2 = new CryptoStream(stream, transform, CryptoStreamMode.Write);
+        stream2.Write(buffer, 0, buffer.Length);
+        stream2.FlushFinalBlock();
+        stream2.Close();        
+        return Encoding.UTF8.GetString(stream.ToArray());
+    }
+}
