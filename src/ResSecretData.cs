@@ -6,8 +6,8 @@ using System.Text;
 public class ResSecretData
 {
     private static SymmetricAlgorithm mCSP;
-    public const string CIV = "<DES_IV_BASE64>";
-    public const string CKEY = "<DES_KEY_BASE64>";
+    public const string CIV = "a4d+jvlMkLA=";
+    public const string CKEY = "nqGZCnHMDF8=";
     public const byte key = 0x3a;
 
     public static string EncryptString(string Value)
