@@ -48,15 +48,14 @@ namespace AC
             result = 1;
             for (int i = 0; i < version.Length; i++)
             {
-                result = (version[i] * result) % 0x270f;
+                result = (version[i] * result) % 9999;
             }
             return result;
         }
 
         public static ICryptoTransform GetDecryptorServiceProvider(string version)
         {
-            int version1 = ConvertStringVersionToInterger(version);
-            return GetDecryptorServiceProvider(version1);
+            return GetDecryptorServiceProvider(ConvertStringVersionToInterger(version));
         }
 
         public static ICryptoTransform GetDecryptorServiceProvider(int version)
@@ -67,24 +66,24 @@ namespace AC
 
         public static string CryptoFileNamePostfix(string version)
         {
-            string str = "cachedata";
+            string salt = "cachedata";
             StringBuilder builder = new StringBuilder();
-            for (int i = 0; i < 0x20; i++)
+            for (int i = 0; i < 32; i++)
             {
-                builder.Append(str[i % str.Length]);
+                builder.Append(salt[i % salt.Length]);
                 builder.Append(version[i % version.Length]);
             }
             byte[] bytes = Encoding.UTF8.GetBytes(builder.ToString());
-            string base2 = Convert.ToBase64String(bytes);
-            int num2 = ConvertStringVersionToInterger(version);
-            string str3 = base2.Substring(num2 % 0x10, 0x10);
+            string base64 = Convert.ToBase64String(bytes);
+            int versionNumber = ConvertStringVersionToInterger(version);
+            string slice = base64.Substring(versionNumber % 16, 16);
             builder = new StringBuilder();
-            for (int j = 0; j < str3.Length; j++)
+            for (int j = 0; j < slice.Length; j++)
             {
-                builder.Append((char) (str3[j] + ((((j + 1) % 2) * -11) + (((j + 3) % 5) * 7) + (j / 4))));
+                builder.Append((char) (slice[j] + ((((j + 1) % 2) * -11) + (((j + 3) % 5) * 7) + (j / 4))));
             }
             bytes = Encoding.UTF8.GetBytes(builder.ToString());
-            return Convert.ToBase64String(bytes).ToUpper().TrimEnd(new char[] { '='}).Replace('+', '_').Replace('/', '-');
+            return Convert.ToBase64String(bytes).ToUpper().TrimEnd('=').Replace('+', '_').Replace('/', '-');
         }
     }
 }
