@@ -16,10 +16,10 @@ public class ResSecretData
         ICryptoTransform transform = mCSP.CreateEncryptor(Convert.FromBase64String(CKEY), Convert.FromBase64String(CIV));
         byte[] bytes = Encoding.UTF8.GetBytes(Value);
         MemoryStream stream = new MemoryStream();
-        CryptoStream stream2 = new CryptoStream(stream, transform, CryptoStreamMode.Write);
-        stream2.Write(bytes, 0, bytes.Length);
-        stream2.FlushFinalBlock();
-        stream2.Close();
+        CryptoStream cryptoStream = new CryptoStream(stream, transform, CryptoStreamMode.Write);
+        cryptoStream.Write(bytes, 0, bytes.Length);
+        cryptoStream.FlushFinalBlock();
+        cryptoStream.Close();
         return Convert.ToBase64String(stream.ToArray());
     }
 
@@ -28,7 +28,7 @@ public class ResSecretData
         int length = targetData.Length;
         for (int i = 0; i < length; i++)
         {
-            targetData[i] = (byte) (targetData[i] ^ 0x3a);
+            targetData[i] = (byte) (targetData[i] ^ key);
         }
     }
 
@@ -38,10 +38,10 @@ public class ResSecretData
         ICryptoTransform transform = mCSP.CreateDecryptor(Convert.FromBase64String(CKEY), Convert.FromBase64String(CIV));
         byte[] buffer = Convert.FromBase64String(Value);
         MemoryStream stream = new MemoryStream();
-        CryptoStream stream2 = new CryptoStream(stream, transform, CryptoStreamMode.Write);
-        stream2.Write(buffer, 0, buffer.Length);
-        stream2.FlushFinalBlock();
-        stream2.Close();        
+        CryptoStream cryptoStream = new CryptoStream(stream, transform, CryptoStreamMode.Write);
+        cryptoStream.Write(buffer, 0, buffer.Length);
+        cryptoStream.FlushFinalBlock();
+        cryptoStream.Close();
         return Encoding.UTF8.GetString(stream.ToArray());
     }
 }
